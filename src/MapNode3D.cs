@@ -1,0 +1,10 @@
+using UnityEngine;
+[System.Serializable]
+public class MapNode3D  {
+    /// <summary>
+    /// The object drawn for this node on the 3D map.
+    /// </summary>
+    public Transform VisualObject;
+    public MapNodeState currentState;
+    public string CorrespondingRoom;
+}
