@@ -9,14 +9,17 @@ public class AnimData {
     public string getFaceAnim() { return faceDirection; }
     public string getArmAnimLeft() { return armAnimationLeft + direction; }
     public string getArmAnimRight() { return armAnimationRight + direction; }
-    /// <summary>
-    /// Despite the NoDir name these still append direction.
-    /// </summary>
-    public string getArmAnimLeftNoDir() { return armAnimationLeft + direction; }
-    public string getArmAnimRightNoDir() { return armAnimationRight + direction; }
+    public string getArmAnimLeftNoDir() { return armAnimationLeft; }
+    public string getArmAnimRightNoDir() { return armAnimationRight; }
     public AnimData() { }
     /// <summary>
-    /// The arguments are ignored, so every field stays null.
+    /// armAnim is used for both arms.
     /// </summary>
-    public AnimData(string anim, string armAnim, string dir, string faceDir) { }
+    public AnimData(string anim, string armAnim, string dir, string faceDir) {
+        this.anim = anim;
+        armAnimationLeft = armAnim;
+        armAnimationRight = armAnim;
+        direction = dir;
+        faceDirection = faceDir;
+    }
 }

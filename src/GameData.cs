@@ -24,10 +24,9 @@ public class GameData {
     public float SfxVolume;
     public float BestTime = -1;
     /// <summary>
-    /// The default length of one differs from GameManager's four; Load keeps its own flags when the
-    /// saved array is empty.
+    /// As long as GameManager's four; Load keeps its own flags when the saved array is empty.
     /// </summary>
-    public bool[] flags = new bool[1]; 
+    public bool[] flags = new bool[4]; 
     public bool[] LogsFound = new bool[0];
     public LevelSaveData[] Levels = new LevelSaveData[0];    
     public int[] keys = new int[0];

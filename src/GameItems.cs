@@ -7,3 +7,8 @@ public static class GameItems {
     /// </summary>
     public static ItemBase[] IList = new ItemBase[100];
 }
+/// <summary>
+/// An item's ID is its index in GameItems.IList.
+/// </summary>
+[System.Serializable]
+public class ItemBase { }

@@ -233,9 +233,8 @@ public class GameManager : MonoBehaviour {
         gd.CheckpointLocationY = CheckpointLocation.y;
         gd.CheckpointLocationZ = CheckpointLocation.z;
         gd.SurvivalMode = SurvivalMode;
-        // gd is new, so this is always just the loaded level index and earlier unlocks are not
-        // kept.
-        gd.LevelsUnlocked = Mathf.Max(gd.LevelsUnlocked, Application.loadedLevel);
+        LevelsUnlocked = Mathf.Max(LevelsUnlocked, Application.loadedLevel);
+        gd.LevelsUnlocked = LevelsUnlocked;
         gd.LogsFound = TextLogDB.LogFound;
         gd.CurrentLevel = Application.loadedLevel;
         // The arrays are shared by reference, so later changes before serializing still get saved.
@@ -272,13 +271,14 @@ public class GameManager : MonoBehaviour {
         formatter.Binder = new SaveDataBinder();
         string path = GetSaveFileName(SaveSlot);
             if (File.Exists(path)) {
-                FileStream file = File.Open(path, FileMode.Open);
+                using FileStream file = File.Open(path, FileMode.Open);
                 GameData gd = (GameData)formatter.Deserialize(file);
                 CheckpointActive = true;
                 CheckpointLocation = new Vector3(gd.CheckpointLocationX, gd.CheckpointLocationY, gd.CheckpointLocationZ);
                 CurrentLevel = gd.CurrentLevel;
                 CheckpointData = gd;
                 GameManager.SurvivalMode = gd.SurvivalMode;
+                LevelsUnlocked = gd.LevelsUnlocked;
                 // This array is replaced a few lines later by the saved one.
                 LevelData = new LevelSaveData[gd.Levels.Length];
             TextLogDB.LogFound = gd.LogsFound;
@@ -308,7 +308,7 @@ public class GameManager : MonoBehaviour {
         formatter.Binder = new SaveDataBinder();
         string path = GetSaveFileName(SaveSlot);
         if (File.Exists(path)) {
-            FileStream file = File.Open(path, FileMode.Open);
+            using FileStream file = File.Open(path, FileMode.Open);
             GameData gd = (GameData)formatter.Deserialize(file);
             file.Close();
             return gd;
@@ -316,3 +316,5 @@ public class GameManager : MonoBehaviour {
         return null;
     }
 }
+public enum FLAGSTATE { TRUE, FALSE, DEFAULT }
+public enum GlobalFlag { Flag0, Flag1, Flag2, Flag3 }

@@ -69,3 +69,4 @@ public struct ItemProperty {
         return string.Empty;
     }
 }
+public enum ItemPropertyType { HEALTH, ENERGY, DAMAGE_MULT, SPEED, HALLUCINATIONS, IMPROVED_FALL, DASH_MULT, UNIQUE, ENERGY_DRAIN, SCARCE, MAX_HEALTH, PERISHABLE }

@@ -8,3 +8,4 @@ public class MapNode3D  {
     public MapNodeState currentState;
     public string CorrespondingRoom;
 }
+public enum MapNodeState { UNEXPLORED, EXPLORED, CURRENT }

@@ -72,3 +72,8 @@ public class Palette {
         return new Color() { r = r, g = g, b = b, a = 1 };
     }
 }
+[System.Serializable]
+public class ColorSet {
+    public Color light;
+    public Color dark;
+}

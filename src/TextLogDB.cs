@@ -1,0 +1,3 @@
+public static class TextLogDB {
+    public static bool[] LogFound = new bool[0];
+}
