@@ -51,6 +51,7 @@ public class HallucinationManager : MonoBehaviour {
             // FogDensityOscMag.
             RenderSettings.fogDensity = DFogDensity*FogDensityMult+Mathf.Sin(DensityCounter*Mathf.PI)*FogDensityOscMag;
         }
+        else RenderSettings.fogDensity = DFogDensity;
         FOVCounter += Time.deltaTime * FOVOscRate;
         if (FOVCounter > 1) FOVCounter -= 2;
         // Example: a default FOV of 60 gives 72 plus or minus 20.
@@ -70,9 +71,11 @@ public class HallucinationManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Runs on every frame while the level is 0, writing the defaults back each time.
+    /// Runs on every frame while the level is 0, writing the defaults back and hiding the
+    /// hallucination objects each time.
     /// </summary>
     public static void ResetEffects() {
+        foreach (HallucinationObject h in HallucinationObjects) h.gameObject.SetActive(false);
         RenderSettings.fogColor = DFogColor;
         RenderSettings.fogDensity = DFogDensity;
         Camera.main.fieldOfView = DFOV;

@@ -7,10 +7,9 @@ public class MapMover {
     public float StartTimer;
     public float MoveRate;
     /// <summary>
-    /// Static, so every mover shares one countdown, and a new mover's BecomeActive resets it for
-    /// all of them.
+    /// Each mover has its own countdown.
     /// </summary>
-    private static float MoveTimer;
+    private float MoveTimer;
     private float WarningTime = 1;
     public int Health;
     public float StunRecoverSpeed = 2;

@@ -125,6 +125,7 @@ public class SceneTests {
         Assert.Equal(0.1f, RenderSettings.fogDensity);
         Assert.Equal(60, Camera.main.fieldOfView);
         Assert.Same(sky, RenderSettings.skybox);
+        Assert.False(second.activeSelf);
     }
     class WarningMover : MapMover {
         public float Warned = -1;
