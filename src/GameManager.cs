@@ -241,7 +241,6 @@ public class GameManager : MonoBehaviour {
         gd.Levels = LevelData;
         gd.PlayTime = PlayTime;
         gd.flags = flags;
-        Player p = Player.instance.GetComponent<Player>();
         gd.keys = Player.instance.GetComponent<Character>().keys;
         gd.MaxHP = Player.instance.GetComponent<Character>().HP.baseValue;
         gd.CurrentHP = Player.instance.GetComponent<Character>().HP.currentValue;
